@@ -6,13 +6,10 @@ using System.IO;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Aspose.Email.Clients;
-using Aspose.Email.Clients.Exchange;
 using Aspose.Email.Clients.Imap;
 using BrightIdeasSoftware;
-using InfoStrings;
 using System.Xml.Linq;
 using Aspose.Email.Mapi;
-using Aspose.Email.Clients.Exchange.WebService;
 using System.Runtime.InteropServices;
 using static System.Net.Mime.MediaTypeNames;
 using DallaTor.projects.OLMConverter;
@@ -28,7 +25,7 @@ namespace DallaTor.projects.OLMConverter
         /// The value "Demo" limits each folder to 29 items.
         /// </summary>
         public string SoftwareAs { get; set; }
-        public vsoftware_comman_api.Product pd { get; set; }
+        public ixrenix_comman_api.Product pd { get; set; }
         public List<clsFolderList> FolderList { get; set; }
         public ImapClient imapclientservices { get; set; }
         public string defaultusername { get; set; }

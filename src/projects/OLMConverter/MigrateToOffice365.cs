@@ -16,7 +16,6 @@ using System.Threading;
 using System.Windows.Forms;
 using ixrenix_comman_api;
 using static MetroFramework.Controls.MetroTabControl;
-using User = Microsoft.Exchange.WebServices.Data.User;
 
 namespace DallaTor.projects.OLMConverter
 {
@@ -613,7 +612,7 @@ namespace DallaTor.projects.OLMConverter
                                     // X-AnchorMailbox routes its requests to the signed-in
                                     // account's mailbox.
                                     _access_paramiter.exservices = new ExchangeService();
-                                    _access_paramiter.exservices.Url = new Uri("https://outlook.office365.com/EWS/Exchange.asmx");
+                                    _access_paramiter.exservices.Url = new Uri(Settings.Default.EwsUrl);
                                     _access_paramiter.exservices.Credentials = new OAuthCredentials(authResult.AccessToken);
                                     _access_paramiter.exservices.HttpHeaders.Add("X-AnchorMailbox", authResult.Account.Username);
                                     Mailbox MailboxToAccess = new Mailbox(authResult.Account.Username);
