@@ -30,6 +30,10 @@ namespace Aspose.Email.Mapi
             {
                 message.From.Add(new MailboxAddress(SenderName, SenderEmailAddress));
             }
+            else
+            {
+                message.Headers.Remove(HeaderId.From);
+            }
             foreach (var recipient in Recipients)
             {
                 if (string.IsNullOrEmpty(recipient.EmailAddress))
@@ -53,6 +57,10 @@ namespace Aspose.Email.Mapi
             if (Subject != null)
             {
                 message.Subject = Subject;
+            }
+            else
+            {
+                message.Headers.Remove(HeaderId.Subject);
             }
             if (ClientSubmitTime != DateTime.MinValue)
             {

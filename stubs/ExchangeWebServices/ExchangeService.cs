@@ -50,7 +50,7 @@ namespace Microsoft.Exchange.WebServices.Data
             Address = smtpAddress;
         }
 
-        public string Address { get; set; }
+        public string Address { get; }
     }
 
     public class FolderId

@@ -10,7 +10,7 @@ using System.Runtime.CompilerServices;
 namespace Microsoft.Exchange.WebServices.Data
 {
     public enum Importance { Low, Normal, High }
-    public enum FileAsMapping { None, SurnameCommaGivenName }
+    public enum FileAsMapping { SurnameCommaGivenName }
     public enum PhysicalAddressKey { Business, Home, Other }
     public enum EmailAddressKey { EmailAddress1, EmailAddress2, EmailAddress3 }
     public enum PhoneNumberKey { AssistantPhone, BusinessFax, BusinessPhone, BusinessPhone2, Callback, CarPhone, CompanyMainPhone, HomeFax, HomePhone, HomePhone2, Isdn, MobilePhone, OtherTelephone, Pager, PrimaryPhone, RadioPhone, Telex, TtyTddPhone }
@@ -19,12 +19,10 @@ namespace Microsoft.Exchange.WebServices.Data
     {
         public MimeContent(string characterSet, byte[] content)
         {
-            CharacterSet = characterSet;
             Content = content;
         }
 
-        public string CharacterSet { get; set; }
-        public byte[] Content { get; set; }
+        public byte[] Content { get; }
     }
 
     public class EmailAddress

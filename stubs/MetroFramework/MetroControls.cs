@@ -10,7 +10,6 @@ namespace MetroFramework
 
     public enum MetroThemeStyle
     {
-        Default,
         Light
     }
 }

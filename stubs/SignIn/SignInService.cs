@@ -54,12 +54,6 @@ namespace SignInStandIn
                 return "{\"tenant_discovery_endpoint\":\"" + site + "/" + tenant + "/v2.0/.well-known/openid-configuration\",\"api-version\":\"1.1\","
                     + "\"metadata\":[{\"preferred_network\":\"" + uri.Host + "\",\"preferred_cache\":\"" + uri.Host + "\",\"aliases\":[\"" + uri.Host + "\"]}]}";
             }
-            string tenantPath = site + "/" + uri.Segments[1].TrimEnd('/');
-            if (uri.AbsolutePath.EndsWith("/openid-configuration"))
-            {
-                return "{\"authorization_endpoint\":\"" + tenantPath + "/oauth2/v2.0/authorize\",\"token_endpoint\":\"" + tenantPath
-                    + "/oauth2/v2.0/token\",\"issuer\":\"" + tenantPath + "/v2.0\"}";
-            }
             if (uri.AbsolutePath.EndsWith("/oauth2/v2.0/token"))
             {
                 var form = Parse(body);
