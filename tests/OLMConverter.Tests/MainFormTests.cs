@@ -83,8 +83,9 @@ namespace OLMConverter.Tests
             Assert.Empty(Tree(form).Nodes);
         }
 
-        [Fact]
-        public void Gmail_UploadsCheckedFoldersUnderFileNameWithDemoLimit()
+        // Starts the IMAP stand-in, loads the archive through the main form, hands it to the Gmail
+        // form as the main form does, lets `before` act on the shown form, then runs Import Now.
+        private static (QuietMainForm form, savingLogProgress log) RunGmail(string archive, Action<QuietMainForm, MigrateToGmail> before)
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "stubs", "imap", "start.sh")))
@@ -95,32 +96,71 @@ namespace OLMConverter.Tests
             start.WaitForExit();
             Assert.Equal(0, start.ExitCode);
 
-            string name = "box-" + Guid.NewGuid().ToString("N") + ".olm";
-            var entries = Enumerable.Range(1, 31).Select(i => (Messages + "Inbox/message_" + i + ".xml", TestOlm.Email("Mail " + i))).ToList();
-            entries.Add((Messages + "Sent/message_1.xml", TestOlm.Email("Sent 1")));
             var form = new QuietMainForm();
-            form.LoadOlmFile(TestOlm.Build(name, entries.ToArray()));
-            form.sourceFileListData[0].olmfolderInfo.Single(f => f.FolderTreePath.EndsWith("Sent")).TreeNode.Checked = false;
-
+            form.LoadOlmFile(archive);
             using (var imap = new ImapClient("127.0.0.1", 10143, "test@example.com", "secret", SecurityOptions.None))
             using (var gmail = new MigrateToGmail { SoftwareAs = form.SoftwareAs, pd = new ixrenix_comman_api.Product(), imapclientservices = imap, defaultusername = "test@example.com", MailBoxList = new List<string> { "test@example.com" }, sourceFileListData = form.sourceFileListData, treeView = Tree(form), tempPath = form.tempPath })
             {
                 gmail.Show();
+                before(form, gmail);
                 typeof(MigrateToGmail).GetMethod("LoadData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gmail, new object[] { null, null });
+                var log = (savingLogProgress)typeof(MigrateToGmail).GetField("tempLog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gmail);
                 gmail.Close();
+                return (form, log);
             }
+        }
+
+        private static IMailFolder ServerFolder(MailKit.Net.Imap.ImapClient client, string name)
+        {
+            client.Connect("127.0.0.1", 10143, SecureSocketOptions.None);
+            client.Authenticate("test@example.com", "secret");
+            IMailFolder folder = client.GetFolder(name);
+            folder.Open(FolderAccess.ReadOnly);
+            return folder;
+        }
+
+        [Fact]
+        public void Gmail_UploadsCheckedFoldersUnderFileNameWithDemoLimit()
+        {
+            string name = "box-" + Guid.NewGuid().ToString("N") + ".olm";
+            var entries = Enumerable.Range(1, 31).Select(i => (Messages + "Inbox/message_" + i + ".xml", TestOlm.Email("Mail " + i))).ToList();
+            entries.Add((Messages + "Sent/message_1.xml", TestOlm.Email("Sent 1")));
+            var (form, log) = RunGmail(TestOlm.Build(name, entries.ToArray()), (main, gmail) => main.sourceFileListData[0].olmfolderInfo.Single(f => f.FolderTreePath.EndsWith("Sent")).TreeNode.Checked = false);
 
             using (var client = new MailKit.Net.Imap.ImapClient())
             {
-                client.Connect("127.0.0.1", 10143, SecureSocketOptions.None);
-                client.Authenticate("test@example.com", "secret");
-                IMailFolder inbox = client.GetFolder(name + "/Inbox");
-                inbox.Open(FolderAccess.ReadOnly);
+                IMailFolder inbox = ServerFolder(client, name + "/Inbox");
                 Assert.Equal(29, inbox.Count);
                 Assert.Equal("Mail 1", inbox.GetMessage(0).Subject);
                 Assert.Throws<FolderNotFoundException>(() => client.GetFolder(name + "/Sent"));
             }
             Assert.Equal("Completed", form.sourceFileListData[0].Status);
+        }
+
+        [Fact]
+        public void Gmail_RunAfterACancelledOne_CountsOnlyMessagesTheServerTook()
+        {
+            string name = "box-" + Guid.NewGuid().ToString("N") + ".olm";
+            // The server refuses a message over 1 MB.
+            string big = TestOlm.Email("Big").Replace("Body of Big", new string('x', 1100000));
+            string archive = TestOlm.Build(name, (Messages + "Inbox/message_1.xml", TestOlm.Email("Small")), (Messages + "Inbox/message_2.xml", big));
+            var (form, log) = RunGmail(archive, (main, gmail) =>
+            {
+                // The user cancelled an earlier run on this form.
+                Button cancel = (Button)gmail.Controls.Find("buttonCancel", true)[0];
+                cancel.Text = "Cancel";
+                cancel.PerformClick();
+            });
+
+            using (var client = new MailKit.Net.Imap.ImapClient())
+            {
+                IMailFolder inbox = ServerFolder(client, name + "/Inbox");
+                Assert.Equal(1, inbox.Count);
+                Assert.Equal("Small", inbox.GetMessage(0).Subject);
+            }
+            Assert.Equal(2, log.loaded_message_count);
+            Assert.Equal(1, log.saved_message_count);
+            Assert.Equal("Completed with errors", form.sourceFileListData[0].Status);
         }
     }
 }

@@ -10,6 +10,8 @@ using DallaTor;
 using DallaTor.Properties;
 using DallaTor.projects.OLMConverter;
 using ixrenix_comman_api;
+using Microsoft.Identity.Client;
+using Microsoft.Identity.Client.Extensibility;
 using SignInStandIn;
 using Xunit;
 
@@ -73,6 +75,41 @@ namespace OLMConverter.Tests
                 string mail = Directory.GetFiles(Path.Combine(store, User, "box.olm", "Inbox"), "*.eml").Single();
                 Assert.Contains("Subject: Hello", File.ReadAllText(mail));
                 Assert.StartsWith(User + " Tokan Expire Time", Find<Label>(form, "labelTokan").Text);
+            }
+        }
+
+        // The user closes the sign-in window.
+        private class CancelledSignIn : ICustomWebUi
+        {
+            public Task<Uri> AcquireAuthorizationCodeAsync(Uri authorizationUri, Uri redirectUri, CancellationToken cancellationToken)
+            {
+                throw new MsalClientException("authentication_canceled", "User canceled authentication.");
+            }
+        }
+
+        [Fact]
+        public void ImportNow_CancelledSignIn_EndsTheRunAndKeepsImportNow()
+        {
+            var (form, access, store) = Open(TimeSpan.FromHours(1));
+            access.CustomWebUi = new CancelledSignIn();
+            using (form)
+            {
+                form.Show();
+                Task run = Task.Run(() => Private(form, "LoadData", null, null));
+                // Closes the error box the failed sign-in shows.
+                Wait(() =>
+                {
+                    foreach (Form box in Application.OpenForms.OfType<Form>().Where(f => f.Modal).ToList())
+                    {
+                        box.Invoke((MethodInvoker)box.Close);
+                    }
+                    return run.IsCompleted;
+                });
+
+                Assert.Null(form.exservices);
+                Assert.Equal("Import Now", Find<Button>(form, "buttonMigration").Text);
+                Assert.Equal("Pending", form.sourceFileListData[0].Status);
+                Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(store, User)));
             }
         }
 

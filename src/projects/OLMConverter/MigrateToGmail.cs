@@ -432,6 +432,9 @@ namespace DallaTor.projects.OLMConverter
         /// </summary>
         private void LoadData(object sender, DoWorkEventArgs doWorkEventArgs)
         {
+            // Reset before the button turns into "Cancel", so a cancelled run does not stop this
+            // one.
+            this.cancel_process = false;
             if(this.buttonMigration.InvokeRequired)
             {
                 // Switching the button text to "Cancel" first makes button2_Click set the cancel
@@ -463,6 +466,7 @@ namespace DallaTor.projects.OLMConverter
                         this.olmreader.isFolderSelectionOption = sofList.isFolderSelectionOption;
                         DestinationStoreName = sofList.FileName;
                         FolderList = sofList.FolderList;
+                        bool import_failed = false;
                         // Archives without a folder list are skipped and keep their current
                         // status.
                         if (FolderList != null)
@@ -628,12 +632,16 @@ namespace DallaTor.projects.OLMConverter
                                                                                             if (mailitem_info.messagetype == "email")
                                                                                             {
                                                                                                 MapiMessage message = olmreader.CreateMapiMessage(mailitem_info);
-                                                                                                this.ImportOffice365Server(message.MessageClass, message);
-                                                                                                // The saved count is the loop position, not a count
-                                                                                                // of successful uploads. Earlier non-email items are
-                                                                                                // included, and ImportMailItems swallows upload
-                                                                                                // failures, so it advances either way.
-                                                                                                this.tempLog.saved_message_count = j;
+                                                                                                string respons = this.ImportOffice365Server(message.MessageClass, message);
+                                                                                                // Only messages the server took are counted as saved.
+                                                                                                if (respons == "")
+                                                                                                {
+                                                                                                    this.tempLog.saved_message_count++;
+                                                                                                }
+                                                                                                else
+                                                                                                {
+                                                                                                    import_failed = true;
+                                                                                                }
                                                                                                 if (this.buttonMigration.InvokeRequired)
                                                                                                 {
                                                                                                     // Invoke blocks the worker until the UI update ends,
@@ -644,7 +652,7 @@ namespace DallaTor.projects.OLMConverter
                                                                                                         this.progressBar1.Value = j;
                                                                                                         if (message.Subject != null)
                                                                                                         {
-                                                                                                            this.toolStripStatusL1.Text = "Saving Message " + j.ToString() + "/" + counter.ToString() + ": ( " + message.Subject.ToString() + " )";
+                                                                                                            this.toolStripStatusL1.Text = (respons == "" ? "" : respons + " - ") + "Saving Message " + j.ToString() + "/" + counter.ToString() + ": ( " + message.Subject.ToString() + " )";
                                                                                                         }
                                                                                                         if (this.tempLog != null)
                                                                                                         {
@@ -656,7 +664,7 @@ namespace DallaTor.projects.OLMConverter
                                                                                                 {
                                                                                                     if (message.Subject != null)
                                                                                                     {
-                                                                                                        this.toolStripStatusL1.Text = "Saving Message " + j.ToString() + "/" + counter.ToString() + ": ( " + message.Subject.ToString() + " )";
+                                                                                                        this.toolStripStatusL1.Text = (respons == "" ? "" : respons + " - ") + "Saving Message " + j.ToString() + "/" + counter.ToString() + ": ( " + message.Subject.ToString() + " )";
                                                                                                     }
                                                                                                     if (this.tempLog != null)
                                                                                                     {
@@ -685,8 +693,8 @@ namespace DallaTor.projects.OLMConverter
                                 }
                                 catch { }
                             }
-                            // The status is decided by the cancel flag alone. An archive whose
-                            // messages all failed still shows "Completed".
+                            // An archive with a message the server did not take shows "Completed
+                            // with errors".
                             if (this.buttonMigration.InvokeRequired)
                             {
                                 this.buttonMigration.Invoke(new MethodInvoker(delegate
@@ -697,7 +705,7 @@ namespace DallaTor.projects.OLMConverter
                                     }
                                     else
                                     {
-                                        sofList.Status = "Completed";
+                                        sofList.Status = import_failed ? "Completed with errors" : "Completed";
                                     }
                                     this.objectListView1.RefreshObject(sofList);
                                 }));
@@ -710,7 +718,7 @@ namespace DallaTor.projects.OLMConverter
                                 }
                                 else
                                 {
-                                    sofList.Status = "Completed";
+                                    sofList.Status = import_failed ? "Completed with errors" : "Completed";
                                 }
                                 this.objectListView1.RefreshObject(sofList);
                             }
@@ -752,10 +760,11 @@ namespace DallaTor.projects.OLMConverter
 
         /// <summary>
         /// Nothing is uploaded unless a server folder is current. Every message class goes to
-        /// ImportMailItems.
+        /// ImportMailItems, whose answer is returned: "" when the message was saved.
         /// </summary>
-        private void ImportOffice365Server(string itemType, MapiMessage message)
+        private string ImportOffice365Server(string itemType, MapiMessage message)
         {
+            string respons = "";
             try
             {
                 if ((this.CurrentFolder != null))
@@ -764,11 +773,11 @@ namespace DallaTor.projects.OLMConverter
                     {
                         if ((itemType == "IPF.Note")||(itemType == "IPM.Note"))
                         {
-                            this.ImportMailItems(message);
+                            respons = this.ImportMailItems(message);
                         }
                         else
                         {
-                            this.ImportMailItems(message);
+                            respons = this.ImportMailItems(message);
                         }
                     }
                     catch (Exception)
@@ -781,8 +790,12 @@ namespace DallaTor.projects.OLMConverter
             {
 
             }
+            return respons;
         }
-        private void ImportMailItems(MapiMessage message)
+        /// <summary>
+        /// Returns "" when the server took the message, else "Error -- " and the reason.
+        /// </summary>
+        private string ImportMailItems(MapiMessage message)
         {
             try
             {
@@ -796,15 +809,16 @@ namespace DallaTor.projects.OLMConverter
                     imapclientservices.AppendMessage(imapclientservices.CurrentFolder.Name, path);
                     File.Delete(path);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    return "Error -- " + ex.Message;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                return "Error -- " + ex.Message;
             }
+            return "";
         }
 
         /// <summary>

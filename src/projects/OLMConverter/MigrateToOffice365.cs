@@ -80,8 +80,11 @@ namespace DallaTor.projects.OLMConverter
         {
             InitializeComponent();
             // Rounds the panel corners with a 4-pixel ellipse sized from the panel at
-            // construction; a later resize does not update the region.
-            panelDesktop.Region = System.Drawing.Region.FromHrgn(CreateRoundRectRgn(0, 0, panelDesktop.Width, panelDesktop.Height, 4, 4));
+            // construction; a later resize does not update the region. The Region keeps its own
+            // copy, so the native region is deleted.
+            IntPtr region = CreateRoundRectRgn(0, 0, panelDesktop.Width, panelDesktop.Height, 4, 4);
+            panelDesktop.Region = System.Drawing.Region.FromHrgn(region);
+            DeleteObject(region);
             
         }
 
@@ -95,6 +98,9 @@ namespace DallaTor.projects.OLMConverter
             int nWidthEllipse, // X-axis radius of rounded corner
             int nHeightEllipse // Y-axis radius of rounded corner
         );
+
+        [DllImport("Gdi32.dll", EntryPoint = "DeleteObject")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         private void MigrateToOffice365_Load(object sender, EventArgs e)
         {
@@ -502,8 +508,8 @@ namespace DallaTor.projects.OLMConverter
                                     try
                                     {
                                         // After the await the method may continue on a pool
-                                        // thread, which is why each label update below checks
-                                        // InvokeRequired.
+                                        // thread, which is why each label update below goes
+                                        // through Invoke.
                                         authResult = await _access_paramiter.RefreshAccessToken(authResult, _access_paramiter);
                                         if (authResult != null)
                                         {
@@ -529,19 +535,28 @@ namespace DallaTor.projects.OLMConverter
                                     }
                                     catch (MsalException msalEx)
                                     {
-                                        labelTokan.Text = "Error acquiring access token: " + msalEx.Message;
+                                        labelTokan.Invoke((MethodInvoker)delegate ()
+                                        {
+                                            labelTokan.Text = "Error acquiring access token: " + msalEx.Message;
+                                        });
                                     }
                                 }
                                 catch (Exception ex)
                                 {
-                                    labelTokan.Text = ex.Message;
+                                    labelTokan.Invoke((MethodInvoker)delegate ()
+                                    {
+                                        labelTokan.Text = ex.Message;
+                                    });
                                 }
                             }
                         }
                     }
                     catch(Exception ex)
                     {
-                        labelTokan.Text = ex.Message;
+                        labelTokan.Invoke((MethodInvoker)delegate ()
+                        {
+                            labelTokan.Text = ex.Message;
+                        });
                     }
                 }
                 else
@@ -570,8 +585,8 @@ namespace DallaTor.projects.OLMConverter
                             AuthenticationResult authResult = null;
                             try
                             {
-                                // Raised before the token calls and lowered only when they finish
-                                // without an MSAL exception.
+                                // Raised before the token calls and lowered once they have
+                                // finished or failed.
                                 this.ews_refresh = true;
                                 var options = new PublicClientApplicationOptions
                                 {
@@ -598,7 +613,6 @@ namespace DallaTor.projects.OLMConverter
                                     authResult = _access_paramiter.RefreshAccessToken(authResult, _access_paramiter).Result;
                                 }
                                 var accounts = publicClientApp.GetAccountsAsync().Result;
-                                this.ews_refresh = false;
                             }
                             catch (MsalException msalEx)
                             {
@@ -644,6 +658,7 @@ namespace DallaTor.projects.OLMConverter
                         {
                             MessageBox.Show(ex.Message);
                         }
+                        this.ews_refresh = false;
 
                         if (_access_paramiter.exservices != null)
                         {
@@ -820,6 +835,11 @@ namespace DallaTor.projects.OLMConverter
                     {
                         Application.DoEvents();
                         Thread.Sleep(1000);
+                    }
+                    // A failed sign-in leaves no service: nothing runs, and Import Now stays.
+                    if (exservices == null)
+                    {
+                        return;
                     }
                 }
             }
@@ -1368,8 +1388,9 @@ namespace DallaTor.projects.OLMConverter
                                                                         }
                                                                         TempMessage = null;
                                                                     }
-                                                                    catch
+                                                                    catch (Exception ex)
                                                                     {
+                                                                        this.ReportingMessage("Error -- " + ex.Message + " - Saving Message " + iMessage.ToString() + "/" + counter.ToString(), iMessage, tempLog);
                                                                     }
                                                                 }
                                                             }
