@@ -186,7 +186,7 @@ namespace DallaTor.projects.OLMConverter
             this.buttonCancel.TabIndex = 68;
             this.buttonCancel.Text = "Exit";
             this.buttonCancel.UseVisualStyleBackColor = false;
-            this.buttonCancel.Click += new System.EventHandler(this.button2_Click);
+            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
             // 
             // buttonMigration
             // 
@@ -200,7 +200,7 @@ namespace DallaTor.projects.OLMConverter
             this.buttonMigration.TabIndex = 67;
             this.buttonMigration.Text = "Import Now";
             this.buttonMigration.UseVisualStyleBackColor = false;
-            this.buttonMigration.Click += new System.EventHandler(this.button1_Click);
+            this.buttonMigration.Click += new System.EventHandler(this.buttonMigration_Click);
             // 
             // panel1
             // 

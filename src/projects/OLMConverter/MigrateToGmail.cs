@@ -77,7 +77,7 @@ namespace DallaTor.projects.OLMConverter
         /// The button's text decides the action. "Cancel" only raises the flag, and the worker
         /// checks it between folders and messages, so the message in progress finishes first.
         /// </summary>
-        private void button2_Click(object sender, EventArgs e)
+        private void buttonCancel_Click(object sender, EventArgs e)
         {
             if (buttonCancel.Text == "Cancel")
             {
@@ -93,7 +93,7 @@ namespace DallaTor.projects.OLMConverter
         /// Runs LoadData off the UI thread so the dialog keeps repainting during long uploads.
         /// Exceptions inside the worker are not seen by this catch.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonMigration_Click(object sender, EventArgs e)
         {
             try
             {
@@ -199,8 +199,8 @@ namespace DallaTor.projects.OLMConverter
 
             try
             {
-                ImapFolderInfo outllokFolderinfo = null;
-                string folderPath_Replced = "";
+                ImapFolderInfo imapFolderInfo = null;
+                string folderPath_Replaced = "";
                 if (!string.IsNullOrEmpty(folderPath))
                 {
                     try
@@ -212,15 +212,15 @@ namespace DallaTor.projects.OLMConverter
                             {
                                 if (!string.IsNullOrEmpty(singlefolder))
                                 {
-                                    folderPath_Replced += singlefolder;
+                                    folderPath_Replaced += singlefolder;
                                     // Checking before creating lets a rerun over an existing tree
                                     // go ahead without errors. A failing level is swallowed, and
                                     // the loop keeps the prefix built so far.
-                                    if (!imapclientservices.ExistFolder(folderPath_Replced))
+                                    if (!imapclientservices.ExistFolder(folderPath_Replaced))
                                     {
-                                        imapclientservices.CreateFolder(folderPath_Replced);
+                                        imapclientservices.CreateFolder(folderPath_Replaced);
                                     }
-                                    folderPath_Replced += "/";
+                                    folderPath_Replaced += "/";
                                 }
                             }
                             catch
@@ -236,18 +236,18 @@ namespace DallaTor.projects.OLMConverter
                     // Drops the "/" added after the last segment, so "a/b/" becomes "a/b". If no
                     // segment was added, the string is empty and Substring throws. The outer catch
                     // then returns null, and InitFolderPathID falls back to Inbox.
-                    folderPath = folderPath_Replced.Substring(0, folderPath_Replced.Length - 1);
+                    folderPath = folderPath_Replaced.Substring(0, folderPath_Replaced.Length - 1);
                     if (imapclientservices.ExistFolder(folderPath))
                     {
-                        outllokFolderinfo = imapclientservices.GetFolderInfo(folderPath);
+                        imapFolderInfo = imapclientservices.GetFolderInfo(folderPath);
                     }
                     else
                     {
                         imapclientservices.CreateFolder(folderPath);
-                        outllokFolderinfo = imapclientservices.GetFolderInfo(folderPath);
+                        imapFolderInfo = imapclientservices.GetFolderInfo(folderPath);
                     }
                 }
-                return outllokFolderinfo;
+                return imapFolderInfo;
             }
             catch (Exception ee)
             {
@@ -338,11 +338,11 @@ namespace DallaTor.projects.OLMConverter
                 // Delete files in this folder
                 try
                 {
-                    foreach (string ChildFolder in Directory.GetFiles(folderPath))
+                    foreach (string filename in Directory.GetFiles(folderPath))
                     {
                         try
                         {
-                            File.Delete(ChildFolder);
+                            File.Delete(filename);
                         }
                         catch
                         {
@@ -401,7 +401,7 @@ namespace DallaTor.projects.OLMConverter
         /// </summary>
         private List<clsOLMFiles> getOLMCurrentFolderFileList(string folderpath)
         {
-            List<clsOLMFiles> CurrentFolders = new List<clsOLMFiles>();
+            List<clsOLMFiles> CurrentFiles = new List<clsOLMFiles>();
             foreach(OLMFileInfo fl in olmfileInfo)
             {
                 if(folderpath==fl.FolderPath)
@@ -412,11 +412,11 @@ namespace DallaTor.projects.OLMConverter
                         lf.entry =  fl.entry;
                         lf.FullFilePath= fl.FullFilePath;
                         lf.isFolderSelectionOption= fl.isFolderSelectionOption;
-                        CurrentFolders.Add(lf);
+                        CurrentFiles.Add(lf);
                     }
                 }
             }
-            return CurrentFolders;
+            return CurrentFiles;
         }
 
         public string GetLastPathSegment(string path)
@@ -437,7 +437,7 @@ namespace DallaTor.projects.OLMConverter
             this.cancel_process = false;
             if(this.buttonMigration.InvokeRequired)
             {
-                // Switching the button text to "Cancel" first makes button2_Click set the cancel
+                // Switching the button text to "Cancel" first makes buttonCancel_Click set the cancel
                 // flag instead of closing the form while the import runs.
                 this.buttonMigration.Invoke(new MethodInvoker(delegate
                 {
@@ -492,9 +492,9 @@ namespace DallaTor.projects.OLMConverter
                                 {
                                     if (olmfolderInfo != null)
                                     {
-                                        foreach (OLMFolderInfo Folders in olmfolderInfo)
+                                        foreach (OLMFolderInfo folderNode in olmfolderInfo)
                                         {
-                                            if (Folders.TreeNode != null)
+                                            if (folderNode.TreeNode != null)
                                             {
                                                 try
                                                 {
@@ -510,11 +510,11 @@ namespace DallaTor.projects.OLMConverter
                                                 }
                                                 // Only folders whose tree node is found and checked
                                                 // are imported.
-                                                if (this.CheckFolderForSave(Folders.TreeNode.FullPath))
+                                                if (this.CheckFolderForSave(folderNode.TreeNode.FullPath))
                                                 {
                                                     if (!this.cancel_process)
                                                     {
-                                                        string path = Folders.FolderTreePath;
+                                                        string path = folderNode.FolderTreePath;
                                                         // Strips the archive's internal prefix and the
                                                         // characters "(", ")" and "$" from the server folder
                                                         // name. For example, "com.microsoft.__Messages\Inbox
@@ -527,19 +527,16 @@ namespace DallaTor.projects.OLMConverter
                                                         // Attachment storage folders are never imported, and
                                                         // a path that ends up empty is skipped. The
                                                         // non-short-circuit & evaluates both tests.
-                                                        if (!Folders.FolderPath.Contains("com.microsoft.__Attachments") & !string.IsNullOrEmpty(path))
+                                                        if (!folderNode.FolderPath.Contains("com.microsoft.__Attachments") & !string.IsNullOrEmpty(path))
                                                         {
-                                                            // This local shadows the tempPath field. The field
-                                                            // still holds the extraction directory that
-                                                            // ImportMailItems writes into, and this value is
-                                                            // only the server folder path. The archive's file
-                                                            // name becomes the top folder, so "box.olm" plus
+                                                            // The server folder path. The archive's file name
+                                                            // becomes the top folder, so "box.olm" plus
                                                             // "Inbox\Sub" becomes "box.olm\Inbox\Sub", which
                                                             // CreateFolder turns into "box.olm/Inbox/Sub".
-                                                            string tempPath = this.DestinationStoreName + "\\" + path;
-                                                            tempPath = tempPath.Replace("Top of Personal Folders\\", "");
-                                                            tempPath = tempPath.Replace("Top of Personal Folders\\", "");
-                                                            this.CurrentFolder = InitFolderPathID(tempPath, "");
+                                                            string destPath = this.DestinationStoreName + "\\" + path;
+                                                            destPath = destPath.Replace("Top of Personal Folders\\", "");
+                                                            destPath = destPath.Replace("Top of Personal Folders\\", "");
+                                                            this.CurrentFolder = InitFolderPathID(destPath, "");
                                                             if (this.CurrentFolder != null)
                                                             {
                                                                 if (!this.cancel_process)
@@ -563,11 +560,10 @@ namespace DallaTor.projects.OLMConverter
                                                                     }
                                                                     try
                                                                     {
-                                                                        this.foldername = Folders.FolderPath;
+                                                                        this.foldername = folderNode.FolderPath;
                                                                         this.olmreader.currentFolderPath = this.foldername;
 
-                                                                        List<clsOLMFiles> LoadMessage = new List<clsOLMFiles>();
-                                                                        LoadMessage = getOLMCurrentFolderFileList(this.foldername);
+                                                                        List<clsOLMFiles> LoadMessage = getOLMCurrentFolderFileList(this.foldername);
                                                                         if (LoadMessage != null)
                                                                         {
                                                                             int counter = LoadMessage.Count;
@@ -632,9 +628,9 @@ namespace DallaTor.projects.OLMConverter
                                                                                             if (mailitem_info.messagetype == "email")
                                                                                             {
                                                                                                 MapiMessage message = olmreader.CreateMapiMessage(mailitem_info);
-                                                                                                string respons = this.ImportOffice365Server(message.MessageClass, message);
+                                                                                                string response = this.ImportImapServer(message.MessageClass, message);
                                                                                                 // Only messages the server took are counted as saved.
-                                                                                                if (respons == "")
+                                                                                                if (response == "")
                                                                                                 {
                                                                                                     this.tempLog.saved_message_count++;
                                                                                                 }
@@ -652,7 +648,7 @@ namespace DallaTor.projects.OLMConverter
                                                                                                         this.progressBar1.Value = j;
                                                                                                         if (message.Subject != null)
                                                                                                         {
-                                                                                                            this.toolStripStatusL1.Text = (respons == "" ? "" : respons + " - ") + "Saving Message " + j.ToString() + "/" + counter.ToString() + ": ( " + message.Subject.ToString() + " )";
+                                                                                                            this.toolStripStatusL1.Text = (response == "" ? "" : response + " - ") + "Saving Message " + j.ToString() + "/" + counter.ToString() + ": ( " + message.Subject + " )";
                                                                                                         }
                                                                                                         if (this.tempLog != null)
                                                                                                         {
@@ -664,7 +660,7 @@ namespace DallaTor.projects.OLMConverter
                                                                                                 {
                                                                                                     if (message.Subject != null)
                                                                                                     {
-                                                                                                        this.toolStripStatusL1.Text = (respons == "" ? "" : respons + " - ") + "Saving Message " + j.ToString() + "/" + counter.ToString() + ": ( " + message.Subject.ToString() + " )";
+                                                                                                        this.toolStripStatusL1.Text = (response == "" ? "" : response + " - ") + "Saving Message " + j.ToString() + "/" + counter.ToString() + ": ( " + message.Subject + " )";
                                                                                                     }
                                                                                                     if (this.tempLog != null)
                                                                                                     {
@@ -762,9 +758,9 @@ namespace DallaTor.projects.OLMConverter
         /// Nothing is uploaded unless a server folder is current. Every message class goes to
         /// ImportMailItems, whose answer is returned: "" when the message was saved.
         /// </summary>
-        private string ImportOffice365Server(string itemType, MapiMessage message)
+        private string ImportImapServer(string itemType, MapiMessage message)
         {
-            string respons = "";
+            string response = "";
             try
             {
                 if ((this.CurrentFolder != null))
@@ -773,11 +769,11 @@ namespace DallaTor.projects.OLMConverter
                     {
                         if ((itemType == "IPF.Note")||(itemType == "IPM.Note"))
                         {
-                            respons = this.ImportMailItems(message);
+                            response = this.ImportMailItems(message);
                         }
                         else
                         {
-                            respons = this.ImportMailItems(message);
+                            response = this.ImportMailItems(message);
                         }
                     }
                     catch (Exception)
@@ -790,7 +786,7 @@ namespace DallaTor.projects.OLMConverter
             {
 
             }
-            return respons;
+            return response;
         }
         /// <summary>
         /// Returns "" when the server took the message, else "Error -- " and the reason.
