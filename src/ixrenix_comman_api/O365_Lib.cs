@@ -20,7 +20,7 @@ namespace ixrenix_comman_api
         public Folder EWS_NotesCurrentFolder { get; set; }
         string mailbox = "";
 
-        public O365_Lib(ExchangeService exservices, AccessParameters _access_paramiter, string mailbox)
+        public O365_Lib(ExchangeService exservices, AccessParameters _access_parameters, string mailbox)
         {
             this.exservices = exservices;
             this.mailbox = mailbox;
@@ -196,9 +196,9 @@ namespace ixrenix_comman_api
             try
             {
                 Contact newContact1 = new Contact(this.exservices);
-                PhysicalAddressEntry pd1 = new PhysicalAddressEntry();
-                PhysicalAddressEntry pd2 = new PhysicalAddressEntry();
-                PhysicalAddressEntry pd3 = new PhysicalAddressEntry();
+                PhysicalAddressEntry businessAddress = new PhysicalAddressEntry();
+                PhysicalAddressEntry otherAddress = new PhysicalAddressEntry();
+                PhysicalAddressEntry homeAddress = new PhysicalAddressEntry();
 
                 EmailAddress er1 = new EmailAddress();
                 EmailAddress er2 = new EmailAddress();
@@ -287,27 +287,27 @@ namespace ixrenix_comman_api
                     string msg_Address = mContact.PhysicalAddresses.HomeAddress.Address;
                     if (!string.IsNullOrEmpty(msg_Address))
                     {
-                        pd3.Street = msg_Address;
+                        homeAddress.Street = msg_Address;
                     }
                     string msg_City = mContact.PhysicalAddresses.HomeAddress.City;
                     if (!string.IsNullOrEmpty(msg_City))
                     {
-                        pd3.City = msg_City;
+                        homeAddress.City = msg_City;
                     }
                     string msg_Country = mContact.PhysicalAddresses.HomeAddress.Country;
                     if (!string.IsNullOrEmpty(msg_Country))
                     {
-                        pd3.CountryOrRegion = msg_Country;
+                        homeAddress.CountryOrRegion = msg_Country;
                     }
                     string msg_CountryCode = mContact.PhysicalAddresses.HomeAddress.CountryCode;
                     if (!string.IsNullOrEmpty(msg_CountryCode))
                     {
-                        pd3.CountryOrRegion = pd3.CountryOrRegion + msg_CountryCode;
+                        homeAddress.CountryOrRegion = homeAddress.CountryOrRegion + msg_CountryCode;
                     }
                     string msg_PostalCode = mContact.PhysicalAddresses.HomeAddress.PostalCode;
                     if (!string.IsNullOrEmpty(msg_PostalCode))
                     {
-                        pd3.PostalCode = msg_PostalCode;
+                        homeAddress.PostalCode = msg_PostalCode;
                     }
                     string msg_PostOfficeBox = mContact.PhysicalAddresses.HomeAddress.PostOfficeBox;
                     if (!string.IsNullOrEmpty(msg_PostOfficeBox))
@@ -316,29 +316,29 @@ namespace ixrenix_comman_api
                     string msg_StateOrProvince = mContact.PhysicalAddresses.HomeAddress.StateOrProvince;
                     if (!string.IsNullOrEmpty(msg_StateOrProvince))
                     {
-                        pd3.State = msg_StateOrProvince;
+                        homeAddress.State = msg_StateOrProvince;
                     }
                     string msg_Street = mContact.PhysicalAddresses.HomeAddress.Street;
                     if (!string.IsNullOrEmpty(msg_Street))
                     {
-                        pd3.Street = msg_Street;
+                        homeAddress.Street = msg_Street;
                     }
 
 
                     string msg_WAAddress = mContact.PhysicalAddresses.WorkAddress.Address;
                     if (!string.IsNullOrEmpty(msg_WAAddress))
                     {
-                        pd1.Street = msg_WAAddress;
+                        businessAddress.Street = msg_WAAddress;
                     }
                     string msg_WACity = mContact.PhysicalAddresses.WorkAddress.City;
                     if (!string.IsNullOrEmpty(msg_WACity))
                     {
-                        pd1.City = msg_WACity;
+                        businessAddress.City = msg_WACity;
                     }
                     string msg_WACountry = mContact.PhysicalAddresses.WorkAddress.Country;
                     if (!string.IsNullOrEmpty(msg_WACountry))
                     {
-                        pd1.CountryOrRegion = msg_WACountry;
+                        businessAddress.CountryOrRegion = msg_WACountry;
                     }
                     string msg_WACountryCode = mContact.PhysicalAddresses.WorkAddress.CountryCode;
                     if (!string.IsNullOrEmpty(msg_WACountryCode))
@@ -347,7 +347,7 @@ namespace ixrenix_comman_api
                     string msg_WAPostalCode = mContact.PhysicalAddresses.WorkAddress.PostalCode;
                     if (!string.IsNullOrEmpty(msg_WAPostalCode))
                     {
-                        pd1.PostalCode = msg_WAPostalCode;
+                        businessAddress.PostalCode = msg_WAPostalCode;
                     }
                     string msg_WAPostOfficeBox = mContact.PhysicalAddresses.WorkAddress.PostOfficeBox;
                     if (!string.IsNullOrEmpty(msg_WAPostOfficeBox))
@@ -356,29 +356,29 @@ namespace ixrenix_comman_api
                     string msg_WAStateOrProvince = mContact.PhysicalAddresses.WorkAddress.StateOrProvince;
                     if (!string.IsNullOrEmpty(msg_WAStateOrProvince))
                     {
-                        pd1.State = msg_WAStateOrProvince;
+                        businessAddress.State = msg_WAStateOrProvince;
                     }
                     string msg_WAStreet = mContact.PhysicalAddresses.WorkAddress.Street;
                     if (!string.IsNullOrEmpty(msg_WAStreet))
                     {
-                        pd1.Street = msg_WAStreet;
+                        businessAddress.Street = msg_WAStreet;
                     }
 
 
                     string msg_OAddress = mContact.PhysicalAddresses.OtherAddress.Address;
                     if (!string.IsNullOrEmpty(msg_OAddress))
                     {
-                        pd2.Street = msg_OAddress;
+                        otherAddress.Street = msg_OAddress;
                     }
                     string msg_OCity = mContact.PhysicalAddresses.OtherAddress.City;
                     if (!string.IsNullOrEmpty(msg_OCity))
                     {
-                        pd2.City = msg_OCity;
+                        otherAddress.City = msg_OCity;
                     }
                     string msg_OCountry = mContact.PhysicalAddresses.OtherAddress.Country;
                     if (!string.IsNullOrEmpty(msg_OCountry))
                     {
-                        pd2.CountryOrRegion = msg_OCountry;
+                        otherAddress.CountryOrRegion = msg_OCountry;
                     }
                     string msg_OCountryCode = mContact.PhysicalAddresses.OtherAddress.CountryCode;
                     if (!string.IsNullOrEmpty(msg_OCountryCode))
@@ -387,7 +387,7 @@ namespace ixrenix_comman_api
                     string msg_OPostalCode = mContact.PhysicalAddresses.OtherAddress.PostalCode;
                     if (!string.IsNullOrEmpty(msg_OPostalCode))
                     {
-                        pd2.PostalCode = msg_OPostalCode;
+                        otherAddress.PostalCode = msg_OPostalCode;
                     }
                     string msg_OPostOfficeBox = mContact.PhysicalAddresses.OtherAddress.PostOfficeBox;
                     if (!string.IsNullOrEmpty(msg_OPostOfficeBox))
@@ -396,18 +396,18 @@ namespace ixrenix_comman_api
                     string msg_OStateOrProvince = mContact.PhysicalAddresses.OtherAddress.StateOrProvince;
                     if (!string.IsNullOrEmpty(msg_OStateOrProvince))
                     {
-                        pd2.State = msg_OStateOrProvince;
+                        otherAddress.State = msg_OStateOrProvince;
                     }
                     string msg_OStreet = mContact.PhysicalAddresses.OtherAddress.Street;
                     if (!string.IsNullOrEmpty(msg_OStreet))
                     {
-                        pd2.Street = msg_OStreet;
+                        otherAddress.Street = msg_OStreet;
                     }
                     // The three addresses are attached only here, so an exception anywhere earlier
                     // in this block drops all of them.
-                    newContact1.PhysicalAddresses[PhysicalAddressKey.Home] = pd3;
-                    newContact1.PhysicalAddresses[PhysicalAddressKey.Business] = pd1;
-                    newContact1.PhysicalAddresses[PhysicalAddressKey.Other] = pd2;
+                    newContact1.PhysicalAddresses[PhysicalAddressKey.Home] = homeAddress;
+                    newContact1.PhysicalAddresses[PhysicalAddressKey.Business] = businessAddress;
+                    newContact1.PhysicalAddresses[PhysicalAddressKey.Other] = otherAddress;
 
                 }
                 catch
