@@ -193,7 +193,7 @@ namespace DallaTor
                 {
                     return;
                 }
-                using (MigrateToOffice365 form = new MigrateToOffice365 { SoftwareAs = softwarestatus, pd = new Product(), exservices = access.exservices, _access_paramiter = access, defaultusername = dlg.Address, MailBoxList = mailboxes, sourceFileListData = sourceFileListData, treeView = treeView1, tempPath = tempPath })
+                using (MigrateToOffice365 form = new MigrateToOffice365 { SoftwareAs = softwarestatus, pd = new Product(), exservices = access.exservices, _access_parameters = access, defaultusername = dlg.Address, MailBoxList = mailboxes, sourceFileListData = sourceFileListData, treeView = treeView1, tempPath = tempPath })
                 {
                     form.ShowDialog(this);
                 }

@@ -32,7 +32,7 @@ namespace OLMConverter.Tests
             main.LoadOlmFile(TestOlm.Build("box.olm", ("Local/com.microsoft.__Messages/Inbox/message_1.xml", TestOlm.Email("Hello"))));
             SignInService signIn = new SignInService(tokenLifetime);
             AccessParameters access = new AccessParameters { _login_type = "MFA", currentmailbox = User, HttpClientFactory = signIn, CustomWebUi = signIn };
-            MigrateToOffice365 form = new MigrateToOffice365 { SoftwareAs = "Demo", pd = new Product(), _access_paramiter = access, defaultusername = User, MailBoxList = new List<string> { User }, sourceFileListData = main.sourceFileListData, treeView = (TreeView)main.Controls.Find("treeView1", true)[0], tempPath = main.tempPath };
+            MigrateToOffice365 form = new MigrateToOffice365 { SoftwareAs = "Demo", pd = new Product(), _access_parameters = access, defaultusername = User, MailBoxList = new List<string> { User }, sourceFileListData = main.sourceFileListData, treeView = (TreeView)main.Controls.Find("treeView1", true)[0], tempPath = main.tempPath };
             return (form, access, store);
         }
 
@@ -74,7 +74,7 @@ namespace OLMConverter.Tests
                 Assert.Equal(User, access.exservices.HttpHeaders["X-AnchorMailbox"]);
                 string mail = Directory.GetFiles(Path.Combine(store, User, "box.olm", "Inbox"), "*.eml").Single();
                 Assert.Contains("Subject: Hello", File.ReadAllText(mail));
-                Assert.StartsWith(User + " Tokan Expire Time", Find<Label>(form, "labelTokan").Text);
+                Assert.StartsWith(User + " Tokan Expire Time", Find<Label>(form, "labelToken").Text);
             }
         }
 
@@ -122,7 +122,7 @@ namespace OLMConverter.Tests
             using (form)
             {
                 form.Show();
-                Private(form, "RefreshTokan");
+                Private(form, "RefreshToken");
                 var credentials = access.exservices.Credentials;
                 string token = access.authResult.AccessToken;
 

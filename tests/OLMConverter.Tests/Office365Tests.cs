@@ -38,7 +38,7 @@ namespace OLMConverter.Tests
                     main.LoadOlmFile(archive);
                 }
                 var access = new AccessParameters { _login_type = "Basic", exservices = service, currentmailbox = "user@example.com" };
-                using (var form = new MigrateToOffice365 { SoftwareAs = main.SoftwareAs, pd = new Product(), exservices = service, _access_paramiter = access, defaultusername = "user@example.com", MailBoxList = service.ResolveName("SMTP:").Select(r => r.Mailbox.Address).ToList(), sourceFileListData = main.sourceFileListData, treeView = main.Controls.OfType<TreeView>().Single(), tempPath = main.tempPath })
+                using (var form = new MigrateToOffice365 { SoftwareAs = main.SoftwareAs, pd = new Product(), exservices = service, _access_parameters = access, defaultusername = "user@example.com", MailBoxList = service.ResolveName("SMTP:").Select(r => r.Mailbox.Address).ToList(), sourceFileListData = main.sourceFileListData, treeView = main.Controls.OfType<TreeView>().Single(), tempPath = main.tempPath })
                 {
                     form.Show();
                     before(form);

@@ -34,7 +34,7 @@ namespace DallaTor.projects.OLMConverter
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.button2 = new System.Windows.Forms.Button();
             this.label1 = new System.Windows.Forms.Label();
-            this.labelTokan = new System.Windows.Forms.Label();
+            this.labelToken = new System.Windows.Forms.Label();
             this.panel1 = new System.Windows.Forms.Panel();
             this.checkBoxMappingFolder = new System.Windows.Forms.CheckBox();
             this.button1 = new System.Windows.Forms.Button();
@@ -245,7 +245,7 @@ namespace DallaTor.projects.OLMConverter
             // 
             this.groupBox1.Controls.Add(this.button2);
             this.groupBox1.Controls.Add(this.label1);
-            this.groupBox1.Controls.Add(this.labelTokan);
+            this.groupBox1.Controls.Add(this.labelToken);
             this.groupBox1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.groupBox1.Location = new System.Drawing.Point(3, 187);
             this.groupBox1.Name = "groupBox1";
@@ -279,18 +279,18 @@ namespace DallaTor.projects.OLMConverter
             this.label1.TabIndex = 83;
             this.label1.Text = "If Error Message Found : The server cannot service this request right now. Try again later";
             // 
-            // labelTokan
+            // labelToken
             // 
-            this.labelTokan.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.labelTokan.AutoSize = true;
-            this.labelTokan.BackColor = System.Drawing.Color.Transparent;
-            this.labelTokan.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(254)));
-            this.labelTokan.ForeColor = System.Drawing.Color.Goldenrod;
-            this.labelTokan.Location = new System.Drawing.Point(12, 43);
-            this.labelTokan.Name = "labelTokan";
-            this.labelTokan.Size = new System.Drawing.Size(111, 13);
-            this.labelTokan.TabIndex = 82;
-            this.labelTokan.Text = "--------------------------";
+            this.labelToken.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.labelToken.AutoSize = true;
+            this.labelToken.BackColor = System.Drawing.Color.Transparent;
+            this.labelToken.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(254)));
+            this.labelToken.ForeColor = System.Drawing.Color.Goldenrod;
+            this.labelToken.Location = new System.Drawing.Point(12, 43);
+            this.labelToken.Name = "labelToken";
+            this.labelToken.Size = new System.Drawing.Size(111, 13);
+            this.labelToken.TabIndex = 82;
+            this.labelToken.Text = "--------------------------";
             // 
             // panel1
             // 
@@ -408,7 +408,7 @@ namespace DallaTor.projects.OLMConverter
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.Button button2;
         private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.Label labelTokan;
+        private System.Windows.Forms.Label labelToken;
         private System.Windows.Forms.CheckBox checkBoxMappingFolder;
     }
 }

@@ -33,13 +33,13 @@ namespace DallaTor.projects.OLMConverter
         public List<string> MailBoxList { get; set; }
         public bool connecting_thread { get; set; } = false;
         public ExchangeService exservices { get; set; } = null;
-        public AccessParameters _access_paramiter { get; set; }
+        public AccessParameters _access_parameters { get; set; }
         public List<OLMFolderInfo> olmfolderInfo { get; set; }
         public List<OLMFileInfo> olmfileInfo { get; set; }
         public SevenZipExtractor zipfile { get; set; }
 
         /// <summary>
-        /// Recreated for each archive in LoadData; RefreshTokan repoints its service after a
+        /// Recreated for each archive in LoadData; RefreshToken repoints its service after a
         /// rebuild.
         /// </summary>
         O365_Lib o365_Lib = null;
@@ -68,7 +68,7 @@ namespace DallaTor.projects.OLMConverter
         List<savingLogProgress> MessageLog;
         savingLogProgress tempLog = null;
         /// <summary>
-        /// True while RefreshTokan renews the token; LoadData waits on it.
+        /// True while RefreshToken renews the token; LoadData waits on it.
         /// </summary>
         bool ews_refresh = false;
 
@@ -253,15 +253,15 @@ namespace DallaTor.projects.OLMConverter
                 }
                 if (objectListView1.SelectedItem != null)
                 {
-                    string v1 = objectListView1.SelectedItem.Text.ToString();
-                    string v2 = objectListView1.SelectedItem.SubItems[1].Text.ToString();
-                    if (v1 != "" && MailBoxList.Count > 0 && szFrmMapping == null)
+                    string sourceFile = objectListView1.SelectedItem.Text;
+                    string mailbox = objectListView1.SelectedItem.SubItems[1].Text;
+                    if (sourceFile != "" && MailBoxList.Count > 0 && szFrmMapping == null)
                     {
-                        sourceFileList sofList = this.getSourceFileNode(v1);
+                        sourceFileList sofList = this.getSourceFileNode(sourceFile);
                         szFrmMapping = new EWS_Mapping();
                         szFrmMapping.Owner = this;
-                        szFrmMapping.CurrentPSTFile = v1;
-                        szFrmMapping.OutlookMappingText = v2;
+                        szFrmMapping.CurrentPSTFile = sourceFile;
+                        szFrmMapping.OutlookMappingText = mailbox;
                         szFrmMapping.MailBoxList = MailBoxList;
                         szFrmMapping.exservices = exservices;
                         szFrmMapping.StartPosition = FormStartPosition.CenterParent;
@@ -458,49 +458,47 @@ namespace DallaTor.projects.OLMConverter
         /// acquired and, on success, a new ExchangeService is built. As async void it cannot be
         /// awaited, so callers watch ews_refresh instead.
         /// </summary>
-        async private void RefreshTokan()
+        async private void RefreshToken()
         {
-            string TokanStatus = "Please wait ....";
-            double tokanExpireTimeMinute = 0;
+            string TokenStatus = "Please wait ....";
+            double tokenExpireTimeMinute = 0;
 
             DateTime toTest = DateTime.Now;
-            if(_access_paramiter != null && _access_paramiter._login_type == "MFA")
+            if(_access_parameters != null && _access_parameters._login_type == "MFA")
             {
-                if (_access_paramiter.exservices != null)
+                if (_access_parameters.exservices != null)
                 {
                     try
                     {
-                        var t = _access_paramiter.session_expire_time;
-
-                        TokanStatus = _access_paramiter.currentmailbox + " Tokan Expire Time : " + _access_paramiter.session_expire_time.LocalDateTime.ToString();
-                        tokanExpireTimeMinute = _access_paramiter.session_expire_time.LocalDateTime.Subtract(toTest).TotalMinutes;
-                        TokanStatus = TokanStatus + " (Minute :" + tokanExpireTimeMinute.ToString() + ")";
+                        TokenStatus = _access_parameters.currentmailbox + " Tokan Expire Time : " + _access_parameters.session_expire_time.LocalDateTime.ToString();
+                        tokenExpireTimeMinute = _access_parameters.session_expire_time.LocalDateTime.Subtract(toTest).TotalMinutes;
+                        TokenStatus = TokenStatus + " (Minute :" + tokenExpireTimeMinute.ToString() + ")";
                     }
                     catch { }
                     try
                     {
-                        // tokanExpireTimeMinute stays 0 when the expiry time could not be read,
+                        // tokenExpireTimeMinute stays 0 when the expiry time could not be read,
                         // which is also below 10 and forces a refresh. Example: expiry 10:05 and
                         // now 10:00 gives 5 minutes, so the token is refreshed; an expiry of 10:20
                         // gives 20 and nothing happens.
-                        if (tokanExpireTimeMinute < 10)
+                        if (tokenExpireTimeMinute < 10)
                         {
                             // Set before the first await, so it is already true when the call
                             // returns to the worker thread that polls it.
                             this.ews_refresh = true;
-                            if (labelTokan.InvokeRequired)
+                            if (labelToken.InvokeRequired)
                             {
-                                labelTokan.Invoke((MethodInvoker)delegate ()
+                                labelToken.Invoke((MethodInvoker)delegate ()
                                 {
-                                    labelTokan.Text = "Please wait -- refresh access token";
+                                    labelToken.Text = "Please wait -- refresh access token";
                                 });
                             }
                             else
                             {
-                                labelTokan.Text = "Please wait -- refresh access token";
+                                labelToken.Text = "Please wait -- refresh access token";
                             }
 
-                            if (_access_paramiter != null)
+                            if (_access_parameters != null)
                             {
                                 try
                                 {
@@ -510,42 +508,42 @@ namespace DallaTor.projects.OLMConverter
                                         // After the await the method may continue on a pool
                                         // thread, which is why each label update below goes
                                         // through Invoke.
-                                        authResult = await _access_paramiter.RefreshAccessToken(authResult, _access_paramiter);
+                                        authResult = await _access_parameters.RefreshAccessToken(authResult, _access_parameters);
                                         if (authResult != null)
                                         {
                                             // Only the credentials of the existing service object
                                             // are replaced, so everything holding that same
                                             // instance uses the new token.
-                                            _access_paramiter.exservices.Credentials = new OAuthCredentials(authResult.AccessToken);
+                                            _access_parameters.exservices.Credentials = new OAuthCredentials(authResult.AccessToken);
 
-                                            exservices = _access_paramiter.exservices;
+                                            exservices = _access_parameters.exservices;
                                         }
-                                        if (labelTokan.InvokeRequired)
+                                        if (labelToken.InvokeRequired)
                                         {
-                                            labelTokan.Invoke((MethodInvoker)delegate ()
+                                            labelToken.Invoke((MethodInvoker)delegate ()
                                             {
-                                                labelTokan.Text = "Refresh tokan Successfully: " + _access_paramiter.authResult.Account.Username;
+                                                labelToken.Text = "Refresh tokan Successfully: " + _access_parameters.authResult.Account.Username;
                                             });
                                         }
                                         else
                                         {
-                                            labelTokan.Text = "Refresh tokan Successfully: " + _access_paramiter.authResult.Account.Username;
+                                            labelToken.Text = "Refresh tokan Successfully: " + _access_parameters.authResult.Account.Username;
                                         }
                                         this.ews_refresh = false;
                                     }
                                     catch (MsalException msalEx)
                                     {
-                                        labelTokan.Invoke((MethodInvoker)delegate ()
+                                        labelToken.Invoke((MethodInvoker)delegate ()
                                         {
-                                            labelTokan.Text = "Error acquiring access token: " + msalEx.Message;
+                                            labelToken.Text = "Error acquiring access token: " + msalEx.Message;
                                         });
                                     }
                                 }
                                 catch (Exception ex)
                                 {
-                                    labelTokan.Invoke((MethodInvoker)delegate ()
+                                    labelToken.Invoke((MethodInvoker)delegate ()
                                     {
-                                        labelTokan.Text = ex.Message;
+                                        labelToken.Text = ex.Message;
                                     });
                                 }
                             }
@@ -553,9 +551,9 @@ namespace DallaTor.projects.OLMConverter
                     }
                     catch(Exception ex)
                     {
-                        labelTokan.Invoke((MethodInvoker)delegate ()
+                        labelToken.Invoke((MethodInvoker)delegate ()
                         {
-                            labelTokan.Text = ex.Message;
+                            labelToken.Text = ex.Message;
                         });
                     }
                 }
@@ -563,21 +561,21 @@ namespace DallaTor.projects.OLMConverter
                 {
                     try
                     {
-                        if (labelTokan.InvokeRequired)
+                        if (labelToken.InvokeRequired)
                         {
-                            labelTokan.Invoke((MethodInvoker)delegate ()
+                            labelToken.Invoke((MethodInvoker)delegate ()
                             {
-                                labelTokan.Text = "Please wait -- refresh access token";
+                                labelToken.Text = "Please wait -- refresh access token";
                             });
                         }
                         else
                         {
-                            labelTokan.Text = "Please wait -- refresh access token";
+                            labelToken.Text = "Please wait -- refresh access token";
                         }
 
-                        if (_access_paramiter == null)
+                        if (_access_parameters == null)
                         {
-                            _access_paramiter = new AccessParameters();
+                            _access_parameters = new AccessParameters();
                         }
 
                         try
@@ -590,12 +588,12 @@ namespace DallaTor.projects.OLMConverter
                                 this.ews_refresh = true;
                                 var options = new PublicClientApplicationOptions
                                 {
-                                    ClientId = _access_paramiter.ClientId,
-                                    TenantId = _access_paramiter.TenantId
+                                    ClientId = _access_parameters.ClientId,
+                                    TenantId = _access_parameters.TenantId
                                 };
                                 // The authority is fixed to "common" and recorded in Tenant_type.
                                 string Authority = "common";
-                                _access_paramiter.Tenant_type = Authority;
+                                _access_parameters.Tenant_type = Authority;
                                 var publicClientApp = PublicClientApplicationBuilder
                                     .CreateWithApplicationOptions(options)
                                     .WithAuthority(AzureCloudInstance.AzurePublic, Authority, true)
@@ -603,14 +601,14 @@ namespace DallaTor.projects.OLMConverter
 
                                 // _delete_action chooses GetAccessToken over RefreshAccessToken.
                                 // Both are blocked on with .Result, so this branch finishes before
-                                // RefreshTokan returns.
-                                if (_access_paramiter._delete_action)
+                                // RefreshToken returns.
+                                if (_access_parameters._delete_action)
                                 {
-                                    authResult = _access_paramiter.GetAccessToken(_access_paramiter).Result;
+                                    authResult = _access_parameters.GetAccessToken(_access_parameters).Result;
                                 }
                                 else
                                 {
-                                    authResult = _access_paramiter.RefreshAccessToken(authResult, _access_paramiter).Result;
+                                    authResult = _access_parameters.RefreshAccessToken(authResult, _access_parameters).Result;
                                 }
                                 var accounts = publicClientApp.GetAccountsAsync().Result;
                             }
@@ -625,11 +623,10 @@ namespace DallaTor.projects.OLMConverter
                                     // A new service on the Office 365 EWS endpoint.
                                     // X-AnchorMailbox routes its requests to the signed-in
                                     // account's mailbox.
-                                    _access_paramiter.exservices = new ExchangeService();
-                                    _access_paramiter.exservices.Url = new Uri(Settings.Default.EwsUrl);
-                                    _access_paramiter.exservices.Credentials = new OAuthCredentials(authResult.AccessToken);
-                                    _access_paramiter.exservices.HttpHeaders.Add("X-AnchorMailbox", authResult.Account.Username);
-                                    Mailbox MailboxToAccess = new Mailbox(authResult.Account.Username);
+                                    _access_parameters.exservices = new ExchangeService();
+                                    _access_parameters.exservices.Url = new Uri(Settings.Default.EwsUrl);
+                                    _access_parameters.exservices.Credentials = new OAuthCredentials(authResult.AccessToken);
+                                    _access_parameters.exservices.HttpHeaders.Add("X-AnchorMailbox", authResult.Account.Username);
 
                                     try
                                     {
@@ -639,8 +636,8 @@ namespace DallaTor.projects.OLMConverter
                                         // error is shown, yet the service is still handed on
                                         // below.
                                         FolderView FV = new FolderView(Int32.MaxValue);
-                                        _access_paramiter.exservices.FindFolders(WellKnownFolderName.MsgFolderRoot, FV);
-                                        _access_paramiter.exservices.Timeout = 900000;
+                                        _access_parameters.exservices.FindFolders(WellKnownFolderName.MsgFolderRoot, FV);
+                                        _access_parameters.exservices.Timeout = 900000;
 
                                     }
                                     catch (Exception ex)
@@ -660,9 +657,9 @@ namespace DallaTor.projects.OLMConverter
                         }
                         this.ews_refresh = false;
 
-                        if (_access_paramiter.exservices != null)
+                        if (_access_parameters.exservices != null)
                         {
-                            this.exservices = _access_paramiter.exservices;
+                            this.exservices = _access_parameters.exservices;
                             // o365_Lib keeps its own service reference, so it is repointed to the
                             // newly built service here.
                             if (this.o365_Lib != null)
@@ -679,25 +676,23 @@ namespace DallaTor.projects.OLMConverter
 
                     try
                     {
-                        var t = _access_paramiter.session_expire_time;
-
-                        TokanStatus = _access_paramiter.currentmailbox + " Tokan Expire Time : " + _access_paramiter.session_expire_time.LocalDateTime.ToString();
-                        tokanExpireTimeMinute = _access_paramiter.session_expire_time.LocalDateTime.Subtract(toTest).TotalMinutes;
-                        TokanStatus = TokanStatus + " (Minute :" + tokanExpireTimeMinute.ToString() + ")";
+                        TokenStatus = _access_parameters.currentmailbox + " Tokan Expire Time : " + _access_parameters.session_expire_time.LocalDateTime.ToString();
+                        tokenExpireTimeMinute = _access_parameters.session_expire_time.LocalDateTime.Subtract(toTest).TotalMinutes;
+                        TokenStatus = TokenStatus + " (Minute :" + tokenExpireTimeMinute.ToString() + ")";
                     }
                     catch { }
                 }
 
-                if (labelTokan.InvokeRequired)
+                if (labelToken.InvokeRequired)
                 {
-                    labelTokan.Invoke((MethodInvoker)delegate ()
+                    labelToken.Invoke((MethodInvoker)delegate ()
                     {
-                        labelTokan.Text = TokanStatus;
+                        labelToken.Text = TokenStatus;
                     });
                 }
                 else
                 {
-                    labelTokan.Text = TokanStatus;
+                    labelToken.Text = TokenStatus;
                 }
             }
         }
@@ -712,7 +707,7 @@ namespace DallaTor.projects.OLMConverter
         {
             try
             {
-                RefreshTokan();
+                RefreshToken();
 
                 if (toolStripStatusL1.InvokeRequired)
                 {
@@ -798,11 +793,11 @@ namespace DallaTor.projects.OLMConverter
                 folderPath = folderPath.Replace("Top of Personal Folders", "");
                 folderPath = folderPath.Replace("Top of Information Store", "");
 
-                string[] k = folderPath.Split(new string[] { "\\" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] segments = folderPath.Split(new string[] { "\\" }, StringSplitOptions.RemoveEmptyEntries);
                 string newpath = "";
-                foreach (string test in k)
+                foreach (string segment in segments)
                 {
-                    newpath = PathCombine(newpath, test);
+                    newpath = PathCombine(newpath, segment);
                 }
                 return newpath;
             }
@@ -820,17 +815,17 @@ namespace DallaTor.projects.OLMConverter
         private void LoadData(object sender, DoWorkEventArgs doWorkEventArgs)
         {
             // Uses the service already held by the access parameters. Otherwise it requests a
-            // token and polls once a second until RefreshTokan clears ews_refresh; if RefreshTokan
+            // token and polls once a second until RefreshToken clears ews_refresh; if RefreshToken
             // did nothing, the flag is already false and the wait ends at once.
             if (exservices == null)
             {
-                if (this._access_paramiter.exservices != null)
+                if (this._access_parameters.exservices != null)
                 {
-                    this.exservices = this._access_paramiter.exservices;
+                    this.exservices = this._access_parameters.exservices;
                 }
                 else
                 {
-                    this.RefreshTokan();
+                    this.RefreshToken();
                     while (this.ews_refresh == true)
                     {
                         Application.DoEvents();
@@ -895,7 +890,7 @@ namespace DallaTor.projects.OLMConverter
                             FolderList = sofList.FolderList;
                             currentmailbox = sofList.Mailbox;
                             // One O365_Lib per archive, bound to that archive's mapped mailbox.
-                            o365_Lib = new O365_Lib(exservices, _access_paramiter, currentmailbox);
+                            o365_Lib = new O365_Lib(exservices, _access_parameters, currentmailbox);
 
                             // An archive without a FolderList imports nothing but is still marked
                             // Completed or Cancel below.
@@ -969,8 +964,7 @@ namespace DallaTor.projects.OLMConverter
                                                             this.foldername = folderNode.FolderPath;
                                                             this.olmreader.currentFolderPath = foldername;
 
-                                                            List<clsOLMFiles> arrclsOLMfiles = new List<clsOLMFiles>();
-                                                            arrclsOLMfiles = getOLMCurrentFolderFileList(foldername);
+                                                            List<clsOLMFiles> arrclsOLMfiles = getOLMCurrentFolderFileList(foldername);
                                                             counter = arrclsOLMfiles.Count;
 
                                                             if (buttonMigration.InvokeRequired)
@@ -1097,7 +1091,7 @@ namespace DallaTor.projects.OLMConverter
                                                                                 }
 
                                                                                 MapiMessage message = this.olmreader.CreateMapiMessage(TempMessage);
-                                                                                string respons = "";
+                                                                                string response = "";
                                                                                 int loop_counter = 0;
                                                                                 // Only a response containing both "error" and the
                                                                                 // server-busy text is retried. Both are compared in
@@ -1108,28 +1102,28 @@ namespace DallaTor.projects.OLMConverter
                                                                                 while (true)
                                                                                 {
                                                                                     // With no service or no built message nothing is
-                                                                                    // uploaded, so respons stays empty and the retry
+                                                                                    // uploaded, so response stays empty and the retry
                                                                                     // loop ends at once.
                                                                                     if (exservices != null && message != null)
                                                                                     {
                                                                                         if (this.o365_Lib.EWS_CurrentFolder != null)
                                                                                         {
-                                                                                            respons = this.o365_Lib.ImportMailItems(this.o365_Lib.EWS_CurrentFolder.Id, message);
+                                                                                            response = this.o365_Lib.ImportMailItems(this.o365_Lib.EWS_CurrentFolder.Id, message);
                                                                                         }
                                                                                     }
                                                                                     tempLog.saved_message_count = iMessage;
-                                                                                    if (respons.ToLower().Contains("error") && respons.ToLower().Contains("the server cannot service this request right now"))
+                                                                                    if (response.ToLower().Contains("error") && response.ToLower().Contains("the server cannot service this request right now"))
                                                                                     {
                                                                                         loop_counter = loop_counter + 1;
                                                                                         var ST = "Please wait - uploading again - Attept - " + loop_counter.ToString() + Environment.NewLine;
-                                                                                        ST = ST + respons.Replace("--", Environment.NewLine);
+                                                                                        ST = ST + response.Replace("--", Environment.NewLine);
                                                                                         this.ReportingMessage(ST, iMessage, null);
                                                                                         Thread.Sleep(10000);
                                                                                     }
                                                                                     else
                                                                                         break;
                                                                                 }
-                                                                                string newmessage = respons + " - Saving Message " + iMessage.ToString() + "/" + counter.ToString() + ": ( " + message.Subject + " )";
+                                                                                string newmessage = response + " - Saving Message " + iMessage.ToString() + "/" + counter.ToString() + ": ( " + message.Subject + " )";
                                                                                 this.ReportingMessage(newmessage, iMessage, tempLog);
                                                                             }
                                                                         }
@@ -1154,7 +1148,7 @@ namespace DallaTor.projects.OLMConverter
                                                                             {
                                                                                 tempLog.loaded_message_count = TempMessage.ContactInfo.Count;
 
-                                                                                foreach (ContactInfoData tempAttachment in TempMessage.ContactInfo)
+                                                                                foreach (ContactInfoData contactInfo in TempMessage.ContactInfo)
                                                                                 {
                                                                                     // Contact lists start iMessage at 0 and stop once it
                                                                                     // passes 29. Without retries, this admits 30
@@ -1168,8 +1162,8 @@ namespace DallaTor.projects.OLMConverter
                                                                                         }
                                                                                     }
 
-                                                                                    MapiContact mContact = this.olmreader.CreateMapiContact(tempAttachment);
-                                                                                    string respons = "";
+                                                                                    MapiContact mContact = this.olmreader.CreateMapiContact(contactInfo);
+                                                                                    string response = "";
                                                                                     int loop_counter = 0;
                                                                                     // Same throttling retry as for mail: unbounded, 10 s
                                                                                     // apart, only on the server-busy text.
@@ -1179,23 +1173,23 @@ namespace DallaTor.projects.OLMConverter
                                                                                         {
                                                                                             if (this.o365_Lib.EWS_ContactCurrentFolder != null)
                                                                                             {
-                                                                                                respons = this.o365_Lib.ImportContactItems(this.o365_Lib.EWS_ContactCurrentFolder.Id, mContact);
+                                                                                                response = this.o365_Lib.ImportContactItems(this.o365_Lib.EWS_ContactCurrentFolder.Id, mContact);
                                                                                             }
                                                                                         }
                                                                                         iMessage = iMessage + 1;
                                                                                         tempLog.saved_message_count = iMessage;
-                                                                                        if (respons.ToLower().Contains("error") && respons.ToLower().Contains("the server cannot service this request right now"))
+                                                                                        if (response.ToLower().Contains("error") && response.ToLower().Contains("the server cannot service this request right now"))
                                                                                         {
                                                                                             loop_counter = loop_counter + 1;
                                                                                             var ST = "Please wait - uploading again - Attept - " + loop_counter.ToString() + Environment.NewLine;
-                                                                                            ST = ST + respons.Replace("--", Environment.NewLine);
+                                                                                            ST = ST + response.Replace("--", Environment.NewLine);
                                                                                             this.ReportingMessage(ST, iMessage, null);
                                                                                             Thread.Sleep(10000);
                                                                                         }
                                                                                         else
                                                                                             break;
                                                                                     }
-                                                                                    string newmessage = respons + " - Saving Message " + iMessage.ToString() + "/" + counter.ToString() + ": ( " + mContact.Subject + " )";
+                                                                                    string newmessage = response + " - Saving Message " + iMessage.ToString() + "/" + counter.ToString() + ": ( " + mContact.Subject + " )";
                                                                                     this.ReportingMessage(newmessage, iMessage, tempLog);
                                                                                 }
                                                                             }
@@ -1235,7 +1229,7 @@ namespace DallaTor.projects.OLMConverter
                                                                                 {
                                                                                     tempLog.loaded_message_count = TempMessage.appointmentList.Count;
 
-                                                                                    foreach (AppointmentInfoData tempAttachment in TempMessage.appointmentList)
+                                                                                    foreach (AppointmentInfoData appointmentInfo in TempMessage.appointmentList)
                                                                                     {
                                                                                         if (SoftwareAs.ToLower() != "full")
                                                                                         {
@@ -1244,8 +1238,8 @@ namespace DallaTor.projects.OLMConverter
                                                                                                 break;
                                                                                             }
                                                                                         }
-                                                                                        MapiCalendar mAppoinment = this.olmreader.CreateMapiAppointment(tempAttachment);
-                                                                                        string respons = "";
+                                                                                        MapiCalendar mAppointment = this.olmreader.CreateMapiAppointment(appointmentInfo);
+                                                                                        string response = "";
                                                                                         int loop_counter = 0;
                                                                                         // Same throttling retry as for mail: unbounded, 10 s
                                                                                         // apart, only on the server-busy text.
@@ -1255,23 +1249,23 @@ namespace DallaTor.projects.OLMConverter
                                                                                             {
                                                                                                 if (this.o365_Lib.EWS_CalendarCurrentFolder != null)
                                                                                                 {
-                                                                                                    respons = this.o365_Lib.ImportAppointmentItems(this.o365_Lib.EWS_CalendarCurrentFolder.Id, mAppoinment);
+                                                                                                    response = this.o365_Lib.ImportAppointmentItems(this.o365_Lib.EWS_CalendarCurrentFolder.Id, mAppointment);
                                                                                                 }
                                                                                             }
                                                                                             iMessage = iMessage + 1;
                                                                                             tempLog.saved_message_count = iMessage;
-                                                                                            if (respons.ToLower().Contains("error") && respons.ToLower().Contains("the server cannot service this request right now"))
+                                                                                            if (response.ToLower().Contains("error") && response.ToLower().Contains("the server cannot service this request right now"))
                                                                                             {
                                                                                                 loop_counter = loop_counter + 1;
                                                                                                 var ST = "Please wait - uploading again - Attept - " + loop_counter.ToString() + Environment.NewLine;
-                                                                                                ST = ST + respons.Replace("--", Environment.NewLine);
+                                                                                                ST = ST + response.Replace("--", Environment.NewLine);
                                                                                                 this.ReportingMessage(ST, iMessage, null);
                                                                                                 Thread.Sleep(10000);
                                                                                             }
                                                                                             else
                                                                                                 break;
                                                                                         }
-                                                                                        string newmessage = respons + " - Saving Message " + iMessage.ToString() + "/" + counter.ToString() + ": ( " + mAppoinment.Subject + " )";
+                                                                                        string newmessage = response + " - Saving Message " + iMessage.ToString() + "/" + counter.ToString() + ": ( " + mAppointment.Subject + " )";
                                                                                         this.ReportingMessage(newmessage, iMessage, tempLog);
                                                                                     }
                                                                                 }
@@ -1286,7 +1280,7 @@ namespace DallaTor.projects.OLMConverter
                                                                             {
                                                                                 tempLog.loaded_message_count = TempMessage.taskList.Count;
 
-                                                                                foreach (TaskInfoData tempAttachment in TempMessage.taskList)
+                                                                                foreach (TaskInfoData taskInfo in TempMessage.taskList)
                                                                                 {
                                                                                     if (SoftwareAs.ToLower() != "full")
                                                                                     {
@@ -1296,8 +1290,8 @@ namespace DallaTor.projects.OLMConverter
                                                                                         }
                                                                                     }
 
-                                                                                    MapiTask mTask = this.olmreader.CreateMapiTask(tempAttachment);
-                                                                                    string respons = "";
+                                                                                    MapiTask mTask = this.olmreader.CreateMapiTask(taskInfo);
+                                                                                    string response = "";
                                                                                     int loop_counter = 0;
                                                                                     // Same throttling retry as for mail: unbounded, 10 s
                                                                                     // apart, only on the server-busy text.
@@ -1309,24 +1303,24 @@ namespace DallaTor.projects.OLMConverter
                                                                                             {
                                                                                                 if (this.o365_Lib.EWS_TaskCurrentFolder != null)
                                                                                                 {
-                                                                                                    respons = this.o365_Lib.ImportTaskItems(this.o365_Lib.EWS_TaskCurrentFolder.Id, mTask);
+                                                                                                    response = this.o365_Lib.ImportTaskItems(this.o365_Lib.EWS_TaskCurrentFolder.Id, mTask);
                                                                                                 }
                                                                                             }
                                                                                         }
                                                                                         iMessage = iMessage + 1;
                                                                                         tempLog.saved_message_count = iMessage;
-                                                                                        if (respons.ToLower().Contains("error") && respons.ToLower().Contains("the server cannot service this request right now"))
+                                                                                        if (response.ToLower().Contains("error") && response.ToLower().Contains("the server cannot service this request right now"))
                                                                                         {
                                                                                             loop_counter = loop_counter + 1;
                                                                                             var ST = "Please wait - uploading again - Attept - " + loop_counter.ToString() + Environment.NewLine;
-                                                                                            ST = ST + respons.Replace("--", Environment.NewLine);
+                                                                                            ST = ST + response.Replace("--", Environment.NewLine);
                                                                                             this.ReportingMessage(ST, iMessage, null);
                                                                                             Thread.Sleep(10000);
                                                                                         }
                                                                                         else
                                                                                             break;
                                                                                     }
-                                                                                    string newmessage = respons + " - Saving Message " + iMessage.ToString() + "/" + counter.ToString() + ": ( " + mTask.Subject + " )";
+                                                                                    string newmessage = response + " - Saving Message " + iMessage.ToString() + "/" + counter.ToString() + ": ( " + mTask.Subject + " )";
                                                                                     this.ReportingMessage(newmessage, iMessage, tempLog);
                                                                                 }
                                                                             }
@@ -1341,7 +1335,7 @@ namespace DallaTor.projects.OLMConverter
                                                                             {
                                                                                 tempLog.loaded_message_count = TempMessage.noteList.Count;
 
-                                                                                foreach (NoteInfoData tempAttachment in TempMessage.noteList)
+                                                                                foreach (NoteInfoData noteInfo in TempMessage.noteList)
                                                                                 {
                                                                                     if (SoftwareAs.ToLower() != "full")
                                                                                     {
@@ -1351,8 +1345,8 @@ namespace DallaTor.projects.OLMConverter
                                                                                         }
                                                                                     }
 
-                                                                                    MapiNote mNote = this.olmreader.CreateMapiNote(tempAttachment);
-                                                                                    string respons = "";
+                                                                                    MapiNote mNote = this.olmreader.CreateMapiNote(noteInfo);
+                                                                                    string response = "";
                                                                                     int loop_counter = 0;
                                                                                     // Same throttling retry as for mail: unbounded, 10 s
                                                                                     // apart, only on the server-busy text.
@@ -1364,24 +1358,24 @@ namespace DallaTor.projects.OLMConverter
                                                                                             {
                                                                                                 if (this.o365_Lib.EWS_NotesCurrentFolder != null)
                                                                                                 {
-                                                                                                    respons = this.o365_Lib.ImportStickyNoteItems(this.o365_Lib.EWS_NotesCurrentFolder.Id, mNote);
+                                                                                                    response = this.o365_Lib.ImportStickyNoteItems(this.o365_Lib.EWS_NotesCurrentFolder.Id, mNote);
                                                                                                 }
                                                                                             }
                                                                                         }
                                                                                         iMessage = iMessage + 1;
                                                                                         tempLog.saved_message_count = iMessage;
-                                                                                        if (respons.ToLower().Contains("error") && respons.ToLower().Contains("the server cannot service this request right now"))
+                                                                                        if (response.ToLower().Contains("error") && response.ToLower().Contains("the server cannot service this request right now"))
                                                                                         {
                                                                                             loop_counter = loop_counter + 1;
                                                                                             var ST = "Please wait - uploading again - Attept - " + loop_counter.ToString() + Environment.NewLine;
-                                                                                            ST = ST + respons.Replace("--", Environment.NewLine);
+                                                                                            ST = ST + response.Replace("--", Environment.NewLine);
                                                                                             this.ReportingMessage(ST, iMessage, null);
                                                                                             Thread.Sleep(10000);
                                                                                         }
                                                                                         else
                                                                                             break;
                                                                                     }
-                                                                                    string newmessage = respons + " - Saving Message " + iMessage.ToString() + "/" + counter.ToString() + ": ( " + mNote.Subject + " )";
+                                                                                    string newmessage = response + " - Saving Message " + iMessage.ToString() + "/" + counter.ToString() + ": ( " + mNote.Subject + " )";
                                                                                     this.ReportingMessage(newmessage, iMessage, tempLog);
                                                                                 }
                                                                             }
@@ -1490,9 +1484,7 @@ namespace DallaTor.projects.OLMConverter
         /// </summary>
         public string GetFormNumber()
         {
-            Guid result = Guid.NewGuid();
-            //Get the guid
-            var buffer = result.ToByteArray();
+            var buffer = Guid.NewGuid().ToByteArray();
             UInt32 n32Result = BitConverter.ToUInt32(buffer, 0) ^ BitConverter.ToUInt32(buffer, 4) ^ BitConverter.ToUInt32(buffer, 8) ^ BitConverter.ToUInt32(buffer, 12);
             return n32Result.ToString("X");
 
@@ -1631,22 +1623,22 @@ namespace DallaTor.projects.OLMConverter
                 catch
                 {
                 }
-                FolderMappingReplace uploadMSGFiles = new FolderMappingReplace();
-                uploadMSGFiles._mappingFolders = this._mappingFolders;
-                uploadMSGFiles.MappingPath = this.MappingPath;
-                uploadMSGFiles.StartPosition = FormStartPosition.CenterParent;
+                FolderMappingReplace folderMappingDialog = new FolderMappingReplace();
+                folderMappingDialog._mappingFolders = this._mappingFolders;
+                folderMappingDialog.MappingPath = this.MappingPath;
+                folderMappingDialog.StartPosition = FormStartPosition.CenterParent;
                 // The dialog's list replaces this one on any close.
-                uploadMSGFiles.FormClosed += (_, arg) =>
+                folderMappingDialog.FormClosed += (_, arg) =>
                 {
                     try
                     {
-                        this._mappingFolders = uploadMSGFiles._mappingFolders;
+                        this._mappingFolders = folderMappingDialog._mappingFolders;
                     }
                     catch
                     {
                     }
                 };
-                uploadMSGFiles.ShowDialog();
+                folderMappingDialog.ShowDialog();
             }
         }
     }
